@@ -45,9 +45,7 @@ namespace RegisterBBProxy
                 serverURL += "/";
 
             string password = String.Empty;
-            // The password is read only when exactly two arguments are given; with three, it stays
-            // empty.
-            if (args.Length == 2)
+            if (args.Length >= 2)
                 password = args[1];
 
             try

@@ -32,6 +32,7 @@ run_case() # name, arguments, texts
 run_case usage "" "USAGE: RegisterBBProxy ServerURL"
 run_case success "$url 123ABC" "Register Tool SUCCESS." "vendor Lorvator, program BlackBoard Proxy, 14 tool methods"
 run_case "wrong password" "$url wrong" "Register Tool FAIL." "registration password is not correct"
+run_case "three arguments" "$url 123ABC extra" "Register Tool SUCCESS."
 run_case "no server" "http://127.0.0.1:$(free_port)/ws 123ABC" "There was a problem registering the tool." "Connection refused"
 echo "$passed passed, $failed failed"
 [ "$failed" = 0 ]
