@@ -48,11 +48,11 @@ namespace RegisterBBProxy
             if (args.Length >= 2)
                 password = args[1];
 
+            ContextWS contextWS = new ContextWS();
             try
             {
                 //******************************************************
                 //CONTEXT INITIALIZE
-                ContextWS contextWS = new ContextWS();
 
                 //Setting URL for this individual webservice since you can't set a base-address
                 contextWS.Url = serverURL + "Context.WS";
@@ -88,14 +88,15 @@ namespace RegisterBBProxy
                     foreach (string err in result.failureErrors)
                         Console.WriteLine(err);
                 }
-
-                // Dispose is skipped when a call throws.
-                contextWS.Dispose();
             }
             catch (Exception ex)
             {
                 Console.WriteLine("There was a problem registering the tool.");
                 Console.WriteLine(ex.Message);
+            }
+            finally
+            {
+                contextWS.Dispose();
             }
         }
     }
