@@ -74,11 +74,11 @@ namespace RegisterBBProxy
                 utoken = new UsernameToken("session", resp.@return, PasswordOption.SendPlainText);
                 contextWS.RequestSoapContext.Security.Tokens.Add(utoken);
 
-                // An empty list passes no IP addresses with the registration.
-                string[] ipAddresses = new string[0];
+                // An empty list asks for no ticket methods.
+                string[] ticketMethods = new string[0];
 
                 RegisterToolResultVO result = contextWS.registerTool("Lorvator", "BlackBoard Proxy", password, 
-                    "Lorvator BlackBoard Proxy Tool", "", toolMethods, ipAddresses);
+                    "Lorvator BlackBoard Proxy Tool", "", toolMethods, ticketMethods);
                
                 if (result.status == true)
                     Console.WriteLine("\nRegister Tool SUCCESS.\n");
